@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class AIKillAnimatorController : MonoBehaviour
+{
+    /// <summary>
+    /// Resets the shared play flag and the isAIKill parameter together.
+    /// </summary>
+    public void AIKillAnimationEnd()
+    {
+        GlobalScript.isAIKillPaly = false;
+        GetComponent<Animator>().SetBool("isAIKill", false);
+    }
+}
