@@ -72,8 +72,8 @@ public class AI_4 : MonoBehaviour {
     {
         if (other.CompareTag("AIEventTrigger"))
         {
-            // Gives 0 to 3: run at 8, retreat at 3 to 10, or smoke.
-            AI_return = Random.Range(0, 4);
+            // Gives 0 to 4: run at 8, retreat at 3 to 10, smoke, or laugh.
+            AI_return = Random.Range(0, 5);
 
             if (AI_return == 0)
             {

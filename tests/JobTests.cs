@@ -65,6 +65,37 @@ public class JobTests
         Wait(2 / 60f);
     }
 
+    /// <summary>
+    /// Runs an opponent into the event trigger in that round and tells what it does there: "run"
+    /// with its new speed, "retreat", "smoke", "laugh", or "none" when it passes unchanged.
+    /// </summary>
+    string Event(string ai, int round, int seed)
+    {
+        Fresh(seed);
+        GlobalScript.AI_type = int.Parse(ai.Substring(3));
+        GlobalScript.numberOfTimes = round;
+        GlobalScript.isStart = true;
+        Engine.Frame(1 / 60f);
+        float x = At(ai).x, step = x + 8;
+        while (x < 0)
+        {
+            Engine.Frame(1 / 60f);
+            if (Find(ai + "_smoke").activeSelf) return "smoke";
+            if (Find(ai).GetComponent<Animator>().GetBool("isLaugh")) return "laugh";
+            float dx = At(ai).x - x;
+            x = At(ai).x;
+            if (Math.Abs(dx - step) > 0.001f) return dx < 0 ? "retreat" : "run " + Math.Round(dx * 60);
+        }
+        return "none";
+    }
+
+    /// <summary>Tries seeds until the opponent does that at the event trigger, and leaves the scene there.</summary>
+    void Until(string ai, int round, string outcome)
+    {
+        for (int seed = 1; Event(ai, round, seed) != outcome; seed++)
+            Assert.True(seed < 50, ai + " never does " + outcome);
+    }
+
     int Sounds(string clip) => output.ToString().Split('\n').Count(l => l.Trim() == "sound: " + clip);
 
     [Fact]
@@ -241,6 +272,115 @@ public class JobTests
     }
 
     [Fact]
+    public void FirstOpponentRunsInAndTheBeginTriggerEnablesTapsOrShowsTheJump()
+    {
+        Fresh();
+        GlobalScript.isStart = true;
+        Wait(0.5f);
+        Assert.False(GlobalScript.player_isClick);
+        Wait(0.5f);
+        Assert.Equal(-6, At("AI_1").x, 1);
+        Assert.True(GlobalScript.player_isClick);
+
+        Fresh();
+        GlobalScript.isJump = true;
+        GlobalScript.isStart = true;
+        Wait(1);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(Find("jump").activeSelf);
+        Assert.False(GlobalScript.player_isClick);
+    }
+
+    [Fact]
+    public void FirstOpponentIsKnockedBackWhileThePlayerIsDown()
+    {
+        Fresh();
+        GlobalScript.AI_type = 1;
+        GlobalScript.isStart = true;
+        Wait(1);
+        Tap();
+        bool knocked = false;
+        for (int frame = 0; frame < 30; frame++)
+        {
+            float x = At("AI_1").x;
+            Engine.Frame(1 / 60f);
+            knocked |= GlobalScript.Player_isDown && At("AI_1").x < x;
+        }
+        Assert.True(knocked);
+    }
+
+    [Fact]
+    public void EventTablesFollowTheOpponentAndTheRound()
+    {
+        foreach (var (ai, round, expected) in new[] {
+            ("AI_1", 0, "none"), ("AI_1", 1, "retreat, run 4"), ("AI_1", 2, "retreat, run 6, smoke"), ("AI_1", 3, "none"),
+            ("AI_2", 0, "none"), ("AI_2", 1, "retreat, run 6"), ("AI_2", 2, "retreat, run 8, smoke"), ("AI_2", 3, "retreat, run 10, smoke"),
+            ("AI_3", 0, "laugh, retreat, run 6, smoke"), ("AI_4", 0, "laugh, retreat, run 8, smoke") })
+        {
+            var seen = new SortedSet<string>(Enumerable.Range(1, 20).Select(seed => Event(ai, round, seed)), StringComparer.Ordinal);
+            Assert.Equal($"{ai} {round}: {expected}", $"{ai} {round}: {string.Join(", ", seen)}");
+        }
+    }
+
+    [Fact]
+    public void LaughingOpponentsStandStillUntilLaughEnd()
+    {
+        foreach (string ai in new[] { "AI_3", "AI_4" })
+        {
+            Until(ai, 0, "laugh");
+            float x = At(ai).x;
+            Wait(0.8f);
+            Assert.Equal(x, At(ai).x);
+            Wait(0.3f);
+            Assert.False(Find(ai).GetComponent<Animator>().GetBool("isLaugh"));
+            Assert.NotEqual(x, At(ai).x);
+        }
+    }
+
+    [Fact]
+    public void SmokeHidesTheOpponentAndBringsItBackAhead()
+    {
+        Until("AI_2", 2, "smoke");
+        Assert.False(Find("AI_2").GetComponent<SpriteRenderer>().enabled);
+        Assert.False(Find("AI_2").GetComponent<BoxCollider>().enabled);
+        Wait(0.9f);
+        Assert.True(Find("AI_2_smoke").activeSelf);
+        Wait(0.2f);
+        Assert.False(Find("AI_2_smoke").activeSelf);
+        Assert.InRange(At("AI_2").x, 0, 4.2f);
+        Assert.Equal(-1.5f, At("AI_2").y);
+        Assert.True(Find("AI_2").GetComponent<SpriteRenderer>().enabled);
+        Assert.True(Find("AI_2").GetComponent<BoxCollider>().enabled);
+        float x = At("AI_2").x;
+        Wait(0.1f);
+        Assert.True(At("AI_2").x > x);
+    }
+
+    [Fact]
+    public void AnOpponentAtTheRightEdgeEndsTheGame()
+    {
+        Fresh();
+        GlobalScript.isStart = true;
+        Wait(7);
+        Assert.False(GlobalScript.isGameOver);
+        Wait(0.3f);
+        Assert.True(GlobalScript.isGameOver);
+        Assert.Equal(1, Sounds("laugh"));
+        Wait(0.5f);
+        Assert.False(Find("buttons").activeSelf);
+        Wait(0.5f);
+        Assert.Equal(-3.2f, At("GameOver_L").x);
+        Assert.Equal(3.2f, At("GameOver_R").x);
+        Assert.True(Find("buttons").activeSelf);
+        GlobalScript.isGameOver = false;
+        Wait(1 / 60f);
+        Assert.False(Find("buttons").activeSelf);
+        Wait(1);
+        Assert.Equal(-10, At("GameOver_L").x);
+        Assert.Equal(10, At("GameOver_R").x);
+    }
+
+    [Fact]
     public void SoundsPlayOncePerRequest()
     {
         Fresh();
@@ -250,9 +390,16 @@ public class JobTests
     }
 
     [Fact]
-    public void HelpAndAboutPanelsCloseAtTheirClipsEnd()
+    public void AnimationEndsHideAndClear()
     {
         Fresh();
+        GlobalScript.numberOfMonsters = 9;
+        Hit();
+        Animator AIKill = Find("AIKill").GetComponent<Animator>();
+        Assert.True(GlobalScript.isAIKillPaly && AIKill.GetBool("isAIKill"));
+        Wait(1);
+        Assert.False(GlobalScript.isAIKillPaly || AIKill.GetBool("isAIKill"));
+
         Find("help").SetActive(true);
         Find("about").SetActive(true);
         Wait(0.9f);
