@@ -42,11 +42,7 @@ public class JobTests
         for (int i = (int)Math.Round(seconds * 60); i > 0; i--) Engine.Frame(1 / 60f);
     }
 
-    static void Tap()
-    {
-        Engine.Press(KeyCode.Mouse0);
-        Engine.Frame(1 / 60f);
-    }
+    static void Tap() => Key(KeyCode.Mouse0);
 
     static void Key(KeyCode key)
     {
@@ -59,9 +55,9 @@ public class JobTests
     static Vector3 At(string name) => Find(name).transform.position;
 
     /// <summary>Puts an opponent into the resting player's box, so the next frames bring one kill.</summary>
-    static void Hit(string ai = "AI_1")
+    static void Hit()
     {
-        Find(ai).transform.position = new Vector3(4, 1.5f, 0);
+        Find("AI_1").transform.position = new Vector3(4, 1.5f, 0);
         Wait(2 / 60f);
     }
 
@@ -76,7 +72,7 @@ public class JobTests
         GlobalScript.numberOfTimes = round;
         GlobalScript.isStart = true;
         Engine.Frame(1 / 60f);
-        float x = At(ai).x, step = x + 8;
+        float x = At(ai).x, step = x + 8; // its first step from -8, at its base speed
         while (x < 0)
         {
             Engine.Frame(1 / 60f);
