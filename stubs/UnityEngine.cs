@@ -38,13 +38,13 @@ namespace UnityEngine
             Time.deltaTime = step * Time.timeScale;
             time += Time.deltaTime;
             Touch();
-            var live = objects.SelectMany(o => o.components).OfType<Behaviour>().ToList();
+            var live = objects.SelectMany(o => o.components).ToList();
             foreach (var b in live.OfType<MonoBehaviour>().Where(b => !b.started && b.gameObject.activeInHierarchy).ToList())
             {
                 b.started = true;
                 Call(b, "Start");
             }
-            foreach (var b in live.Where(b => b.enabled && b.gameObject.activeInHierarchy))
+            foreach (var b in live.Where(b => b.gameObject.activeInHierarchy))
                 Call(b, "Update");
             foreach (var r in routines.ToList().Where(r => r.resume <= time && r.owner.gameObject.activeInHierarchy))
             {
@@ -151,12 +151,7 @@ namespace UnityEngine
         public void Translate(Vector3 move) => position = position + move;
     }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         internal bool started;
 
@@ -188,7 +183,7 @@ namespace UnityEngine
     /// Holds bool parameters and one clip: it plays while the object is active (and, when clipBool
     /// is named, while that bool is true) and calls clipEvent by name at its end.
     /// </summary>
-    public class Animator : Behaviour
+    public class Animator : Component
     {
         public float clipLength;
         public string clipEvent;
@@ -215,7 +210,7 @@ namespace UnityEngine
     }
 
     /// <summary>Stands in for the speakers: prints each clip that it plays.</summary>
-    public class AudioSource : Behaviour
+    public class AudioSource : Component
     {
         public void PlayOneShot(AudioClip clip) => Console.WriteLine("sound: " + clip.name);
     }
