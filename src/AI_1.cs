@@ -25,15 +25,15 @@ public class AI_1 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Knockback at 6 units per second while the player is down. A new AIReturn starts every
-        // frame this holds, and each one sets state 0 after 0.3 seconds.
+        // frame this holds, and each one ends a retreat after 0.3 seconds.
         if (GlobalScript.Player_isDown && GlobalScript.AI_type == 1 && !smoke.activeSelf)
         {
             transform.Translate(Vector2.left * Time.deltaTime * 6);
             StartCoroutine("AIReturn");
         }
 
-        // The smoke state is kept, so a hidden opponent is not restarted early.
-        if (GlobalScript.Player_isBack && !smoke.activeSelf)
+        // The smoke state is kept until its end is handled, so a hidden opponent is not restarted early.
+        if (GlobalScript.Player_isBack && !smoke.activeSelf && AI_return != 2)
         {
             AI_return = 0;
         }
@@ -73,7 +73,8 @@ public class AI_1 : MonoBehaviour {
     IEnumerator AIReturn()
     {
         yield return new WaitForSeconds(0.3f);
-        AI_return = 0;  
+        if (AI_return == 1)
+            AI_return = 0;  
     }
 
 

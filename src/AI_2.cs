@@ -24,15 +24,15 @@ public class AI_2 : MonoBehaviour {
     // Update is called once per frame
     void Update()
     {
-        // Knockback at 8 units per second while the player is down. AIReturn sets state 0 after
-        // 0.3 seconds.
+        // Knockback at 8 units per second while the player is down. AIReturn ends a retreat
+        // after 0.3 seconds.
         if (GlobalScript.Player_isDown && GlobalScript.AI_type == 2 && !smoke.activeSelf)
         {
             transform.Translate(Vector2.left * Time.deltaTime * 8);
             StartCoroutine("AIReturn");
         }
 
-        if (GlobalScript.Player_isBack && !smoke.activeSelf)
+        if (GlobalScript.Player_isBack && !smoke.activeSelf && AI_return != 3)
         {
             AI_return = 0;
         }
@@ -63,7 +63,8 @@ public class AI_2 : MonoBehaviour {
     IEnumerator AIReturn()
     {
         yield return new WaitForSeconds(0.3f);
-        AI_return = 0;
+        if (AI_return == 1 || AI_return == 2)
+            AI_return = 0;
     }
 
 

@@ -33,7 +33,7 @@ public class AI_3 : MonoBehaviour {
             StartCoroutine("AIReturn");
         }
 
-        if (GlobalScript.Player_isBack && !smoke.activeSelf)
+        if (GlobalScript.Player_isBack && !smoke.activeSelf && AI_return != 3)
         {
             // This also ends any laugh, because state 0 replaces state 4.
             AI_return = 0;
@@ -64,7 +64,8 @@ public class AI_3 : MonoBehaviour {
     IEnumerator AIReturn()
     {
         yield return new WaitForSeconds(0.3f);
-        AI_return = 0;
+        if (AI_return == 1 || AI_return == 2)
+            AI_return = 0;
     }
 
 

@@ -32,7 +32,7 @@ public class AI_4 : MonoBehaviour {
             StartCoroutine("AIReturn");
         }
 
-        if (GlobalScript.Player_isBack && !smoke.activeSelf)
+        if (GlobalScript.Player_isBack && !smoke.activeSelf && AI_return != 3)
         {
             AI_return = 0;
             AI_animator.SetBool("isLaugh", false);
@@ -64,7 +64,8 @@ public class AI_4 : MonoBehaviour {
     IEnumerator AIReturn()
     {
         yield return new WaitForSeconds(0.3f);
-        AI_return = 0;
+        if (AI_return == 1 || AI_return == 2)
+            AI_return = 0;
     }
 
 

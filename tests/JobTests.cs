@@ -350,6 +350,21 @@ public class JobTests
         float x = At("AI_2").x;
         Wait(0.1f);
         Assert.True(At("AI_2").x > x);
+
+        // Smoke picked just after a knockback: the knockback's pending AIReturns leave it hidden.
+        Fresh(2);
+        GlobalScript.AI_type = 1;
+        GlobalScript.numberOfTimes = 2;
+        GlobalScript.isStart = true;
+        Wait(148 / 60f);
+        Tap();
+        Wait(0.7f);
+        Assert.True(Find("AI_1_smoke").activeSelf);
+        x = At("AI_1").x;
+        Wait(0.3f);
+        Assert.Equal(x, At("AI_1").x);
+        Wait(0.7f);
+        Assert.False(Find("AI_1_smoke").GetComponent<Smoke>().isSmokeEnd);
     }
 
     [Fact]
