@@ -32,7 +32,8 @@ public class AI_1 : MonoBehaviour {
             StartCoroutine("AIReturn");
         }
 
-        // The smoke state is kept until its end is handled, so a hidden opponent is not restarted early.
+        // The smoke state is kept until its end is handled, so a hidden opponent is not restarted
+        // early.
         if (GlobalScript.Player_isBack && !smoke.activeSelf && AI_return != 2)
         {
             AI_return = 0;

@@ -351,7 +351,7 @@ public class JobTests
         Wait(0.1f);
         Assert.True(At("AI_2").x > x);
 
-        // Smoke picked just after a knockback: the knockback's pending AIReturns leave it hidden.
+        // Smoke picked just after a knockback: the opponent stays put until the smoke's end is handled.
         Fresh(2);
         GlobalScript.AI_type = 1;
         GlobalScript.numberOfTimes = 2;
