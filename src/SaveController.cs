@@ -11,7 +11,6 @@ public class SaveController : MonoBehaviour
     void Start()
     {
         string path = Application.persistentDataPath + "/WJson.txt";
-        FileInfo fileInfo = new FileInfo(path);
         // With no file, the existing GlobalScript values are kept.
         if (File.Exists(path))
         {
